@@ -1,0 +1,24 @@
+namespace AnimationOrTween
+{
+	/// <summary>
+	/// Different types of triggers.
+	/// </summary>
+
+	public enum Trigger
+	{
+		OnClick,
+		OnHover,
+		OnPress,
+		OnHoverTrue,
+		OnHoverFalse,
+		OnPressTrue,
+		OnPressFalse,
+		OnActivate,
+		OnActivateTrue,
+		OnActivateFalse,
+		OnDoubleClick,
+		OnSelect,
+		OnSelectTrue,
+		OnSelectFalse,
+	}
+}
