@@ -51,9 +51,9 @@ public class CityTile : MonoBehaviour {
 	{
 		for( int i = 0; i < 4; i++ )
 		{
-			// Every linked tile except keepThisExitTile is recycled too, each one passing null so
-			// that it keeps none of its own links.
-			if (keepThisExitTile == exitTileTransform[i]) continue;
+			// Every tile beyond an exit, except keepThisExitTile, is recycled too. The entrance slot
+			// links back to the tile this one grew from, so it is passed over.
+			if (i == entrancePortal || keepThisExitTile == exitTileTransform[i]) continue;
 			if (null != exitTileTransform[i]) exitTileTransform[i].GetComponent<CityTile>().DestroyTileAndExitTiles( null );
 		
 		}
