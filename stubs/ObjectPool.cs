@@ -23,7 +23,7 @@ public static class ObjectPool
     {
         GameObject obj;
         List<GameObject> pool;
-        if (!kept.TryGetValue(prefab.gameObject, out pool)) pool = null;
+        kept.TryGetValue(prefab.gameObject, out pool);
         if (pool != null && pool.Count > 0)
         {
             obj = pool[pool.Count - 1];
