@@ -53,6 +53,15 @@ public static class Program
             tile.gameObject.activeSelf ? "" : "nothing, recycled");
     }
 
+    /// <summary>
+    /// The tiles linked behind the tile's open exits.
+    /// </summary>
+    static IEnumerable<Transform> ExitTiles(Transform tile)
+    {
+        CityTile city = tile.GetComponent<CityTile>();
+        return Enumerable.Range(0, city.GetNumExits()).Select(i => city.GetExitTile(city.GetExitID(i))).Where(exit => exit != null);
+    }
+
     static void PlayCity()
     {
         Console.WriteLine("== City scene");
@@ -63,9 +72,11 @@ public static class Program
 
         control.CheckCreateExits(first);
         CityTile firstCity = first.GetComponent<CityTile>();
-        for (int i = 0; i < firstCity.GetNumExits(); i++)
+        List<Transform> grown = new List<Transform> { first };
+        foreach (Transform exit in ExitTiles(first))
         {
-            PrintTile("exit " + firstCity.GetExitID(i), firstCity.GetExitTile(firstCity.GetExitID(i)));
+            PrintTile("exit", exit);
+            grown.Add(exit);
         }
 
         Transform firstStep = control.GetRandomExitTile(first);
@@ -77,19 +88,12 @@ public static class Program
             PrintTile("enemy step " + step, enemyTile);
         }
 
-        List<Transform> grown = new List<Transform> { first };
-        for (int i = 0; i < 4; i++) if (firstCity.GetPortalInfo(i) == 1) grown.Add(firstCity.GetExitTile(i));
         Console.WriteLine("  recycling the first tile and its exits, keeping the enemy's first step");
         firstCity.DestroyTileAndExitTiles(firstStep);
         foreach (Transform tile in grown) PrintTile(tile == first ? "first tile" : "exit", tile);
 
         control.CheckCreateExits(enemyTile);
-        CityTile lastCity = enemyTile.GetComponent<CityTile>();
-        for (int i = 0; i < 4; i++)
-        {
-            Transform exit = lastCity.GetPortalInfo(i) == 1 ? lastCity.GetExitTile(i) : null;
-            if (exit != null) PrintTile(grown.Contains(exit) ? "reused tile" : "new tile", exit);
-        }
+        foreach (Transform exit in ExitTiles(enemyTile)) PrintTile(grown.Contains(exit) ? "reused tile" : "new tile", exit);
     }
 
     // ---- Title scene
