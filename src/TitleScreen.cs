@@ -70,10 +70,11 @@ public class TitleScreen : MonoBehaviour {
 		transformMoreAppsButton.gameObject.SetActive(false);
 
         // The service may already be ready from an earlier scene load, in which case the ready
-        // event may not fire again. The best score is then read here as well as in
-        // serviceReadyHandler.
+        // event may not fire again. The leaderboard button is then shown and the best score read
+        // here as well as in serviceReadyHandler.
         if (AGSClient.IsServiceReady()) 
         {
+            transformHighScoresButton.gameObject.SetActive(true);
             using (AGSGameDataMap gamedata = AGSWhispersyncClient.GetGameData())
             {
                 using (AGSSyncableNumber adventuresCompleted = gamedata.GetHighestNumber("myHighNumber"))

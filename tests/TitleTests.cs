@@ -28,6 +28,10 @@ public class TitleTests
         Assert.True(Shown(title.transformHighScoresButton) && Shown(title.transformBestScoreText));
         Assert.Equal("Best Score: 321", title.nguiBestScore.text);
 
+        // Reloaded while the service is already ready, the scene gets no ready event.
+        title = Program.StartTitle("Tablet", true);
+        Assert.True(Shown(title.transformHighScoresButton) && Shown(title.transformBestScoreText));
+
         string log = Log.Of(() => title = Program.StartTitle("Tablet", false));
         Assert.Contains("Service is NOT ready", log);
         Assert.False(Shown(title.transformHighScoresButton) || Shown(title.transformBestScoreText));

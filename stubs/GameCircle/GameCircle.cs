@@ -1,6 +1,7 @@
 // Plain stand-in for the Amazon GameCircle service (sign-in, Whispersync, leaderboards; not
 // rebuilt), with the members TitleScreen calls. Whether the player is signed in is a static value
-// that the host's part sets; numbers are kept in memory.
+// that the host's part sets; numbers are kept in memory. Init on a service that is already ready,
+// as after a scene reload, does not send the ready event again.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -15,8 +16,9 @@ public class AGSClient
 
     public static void Init(bool enableServicesInSandbox, bool callNewGameCircleInit, bool enableWhispersync)
     {
+        bool wasReady = serviceReady;
         serviceReady = isSignedIn;
-        if (serviceReady) ServiceReadyEvent?.Invoke();
+        if (serviceReady) { if (!wasReady) ServiceReadyEvent?.Invoke(); }
         else ServiceNotReadyEvent?.Invoke("The player is not signed in");
     }
 
