@@ -69,7 +69,7 @@ public class CityTile : MonoBehaviour {
 		exitTileTransform[portalID] = exitTile;
 	}
 	//Tell us which portal is our entrance portal
-	public int GetExtrancePortalID()
+	public int GetEntrancePortalID()
 	{
 		return entrancePortal;
 	}

@@ -27,7 +27,7 @@ public class CityTests
         CityTile city = tile.GetComponent<CityTile>();
 
         Assert.Same(tile, control.protoPlayer.currentTile);
-        Assert.Equal(0, city.GetExtrancePortalID());
+        Assert.Equal(0, city.GetEntrancePortalID());
         Assert.Equal(-1, city.GetPortalInfo(0));
         Assert.NotEmpty(OpenExits(tile));
         string digits = string.Concat(Enumerable.Range(0, 4).Select(i => city.GetPortalInfo(i) != 0 ? "1" : "0"));
@@ -48,7 +48,7 @@ public class CityTests
         {
             Transform exit = city.GetExitTile(i);
             Assert.Equal(tile.position + Directions[i], exit.position);
-            Assert.Equal((i + 2) % 4, exit.GetComponent<CityTile>().GetExtrancePortalID());
+            Assert.Equal((i + 2) % 4, exit.GetComponent<CityTile>().GetEntrancePortalID());
             Assert.Same(tile, exit.GetComponent<CityTile>().GetExitTile((i + 2) % 4));
         }
 
@@ -120,7 +120,7 @@ public class CityTests
         Assert.Equal(new[] { 1, -1, 0, 1 }, Enumerable.Range(0, 4).Select(city.GetPortalInfo));
         Assert.Equal(5, city.GetNumExits());
         Assert.Equal(new[] { 0, 3, -2 }, new[] { city.GetExitID(0), city.GetExitID(1), city.GetExitID(2) });
-        Assert.Equal(1, city.GetExtrancePortalID());
+        Assert.Equal(1, city.GetEntrancePortalID());
         Assert.Same(from, city.GetExitTile(1));
         Assert.Null(city.GetExitTile(0));
         Assert.False(city.HasEnemyBeenToTile());
