@@ -77,9 +77,9 @@ public class TitleScreen : MonoBehaviour {
             transformHighScoresButton.gameObject.SetActive(true);
             using (AGSGameDataMap gamedata = AGSWhispersyncClient.GetGameData())
             {
-                using (AGSSyncableNumber adventuresCompleted = gamedata.GetHighestNumber("myHighNumber"))
+                using (AGSSyncableNumber highScore = gamedata.GetHighestNumber("myHighNumber"))
                 {
-                    bestScore = adventuresCompleted.AsInt();
+                    bestScore = highScore.AsInt();
                     nguiBestScore.text = "Best Score: " + bestScore.ToString();
                     nguiBestScore.UpdateNGUIText();
                     transformBestScoreText.gameObject.SetActive(true);
@@ -100,14 +100,14 @@ public class TitleScreen : MonoBehaviour {
 	// The leaderboard button appears only once the service is ready; UpdateMenuSelection checks
 	// this before moving the highlight to it.
 	transformHighScoresButton.gameObject.SetActive(true);
-        // Get the current highest adventures completed that the player has
+        // Get the highest score that the player has
         if (AGSClient.IsServiceReady()) 
         {
             using (AGSGameDataMap gamedata = AGSWhispersyncClient.GetGameData())
             {
-                using (AGSSyncableNumber adventuresCompleted = gamedata.GetHighestNumber("myHighNumber"))
+                using (AGSSyncableNumber highScore = gamedata.GetHighestNumber("myHighNumber"))
                 {
-                    bestScore = adventuresCompleted.AsInt();
+                    bestScore = highScore.AsInt();
                     nguiBestScore.text = "Best Score: " + bestScore.ToString();
                     nguiBestScore.UpdateNGUIText();
                     transformBestScoreText.gameObject.SetActive(true);
